@@ -13,7 +13,6 @@ namespace DATA_LOCKER
         List<string> fileList;
         string[] inFiles;
         IniRW.IniFile ini;
-        Thread procThread;
 
         bool set_randfile;
         
@@ -38,7 +37,7 @@ namespace DATA_LOCKER
             pictureBox1.Image = Properties.Resources.locker;
 
             fileList = new List<string>();
-            ini = new IniRW.IniFile(Application.StartupPath + @"\Settings.ini");
+            ini = new IniRW.IniFile(Path.Combine(Application.StartupPath, "Settings.ini"));
 
             string rand = ini.IniReadValue("Setting", "RandFile");
             if ( rand == "" || rand == "0" )
@@ -201,9 +200,7 @@ namespace DATA_LOCKER
             labelMsg.TextAlign = ContentAlignment.MiddleLeft;
             Application.DoEvents();
 
-            procThread = new Thread(fetchFileList);
-            procThread.Priority = ThreadPriority.AboveNormal;
-            procThread.Start();           
+            this.BeginInvoke(new MethodInvoker(fetchFileList));
         }
 
         private void Form1_DragEnter(object sender, DragEventArgs e)
@@ -525,13 +522,13 @@ namespace DATA_LOCKER
                     string name = System.IO.Path.GetRandomFileName();
                     name = System.IO.Path.GetFileNameWithoutExtension(name) + ".hfe";
 
-                    while (File.Exists(Path.GetDirectoryName(path) + @"\" + name))
+                    while (File.Exists(Path.Combine(Path.GetDirectoryName(path), name)))
                     {
                         name = System.IO.Path.GetRandomFileName();
                         name = System.IO.Path.GetFileNameWithoutExtension(name) + ".hfe";
                     }
 
-                    string newName = Path.GetDirectoryName(path) + @"\" + name;
+                    string newName = Path.Combine(Path.GetDirectoryName(path), name);
                     oFile = new FileStream(newName, FileMode.Append, FileAccess.Write);
                 }
 
@@ -717,12 +714,12 @@ namespace DATA_LOCKER
                     throw new System.Exception("Password wrong");
                 }
 
-                string newname = Path.GetDirectoryName(path) + @"\" + filename2;
+                string newname = Path.Combine(Path.GetDirectoryName(path), filename2);
                 int seq = 1;
 
                 while (File.Exists(newname))
                 {
-                    newname = Path.GetDirectoryName(path) + @"\" + Path.GetFileNameWithoutExtension(filename2) + "(" + (seq++) + ")" + Path.GetExtension(filename2);
+                    newname = Path.Combine(Path.GetDirectoryName(path), Path.GetFileNameWithoutExtension(filename2) + "(" + (seq++) + ")" + Path.GetExtension(filename2));
                 }
 
                 FileStream oFile = new FileStream(newname, FileMode.Append, FileAccess.Write);

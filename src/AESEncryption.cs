@@ -1,0 +1,43 @@
+using System;
+using System.Security.Cryptography;
+
+namespace Utilities.Encryption
+{
+    public class AESEncryption
+    {
+        // .hfe files store no salt and no IV: both come from the password and this fixed salt.
+        static readonly byte[] salt = System.Text.Encoding.ASCII.GetBytes("DATA LOCKER v2");
+
+        public static byte[] EncryptBin(byte[] data, string password)
+        {
+            return Transform(data, password, true);
+        }
+
+        public static byte[] DecryptBin(byte[] data, string password)
+        {
+            return Transform(data, password, false);
+        }
+
+        static byte[] Transform(byte[] data, string password, bool encrypt)
+        {
+            if (data.Length == 0)
+                return new byte[0];
+
+            try
+            {
+                using (Rfc2898DeriveBytes key = new Rfc2898DeriveBytes(password, salt))
+                using (Aes aes = Aes.Create())
+                {
+                    aes.Key = key.GetBytes(32);
+                    aes.IV = key.GetBytes(16);
+                    ICryptoTransform transform = encrypt ? aes.CreateEncryptor() : aes.CreateDecryptor();
+                    return transform.TransformFinalBlock(data, 0, data.Length);
+                }
+            }
+            catch (Exception)
+            {
+                return new byte[0];
+            }
+        }
+    }
+}

@@ -8,6 +8,10 @@ namespace Utilities.Encryption
         // .hfe files store no salt and no IV: both come from the password and this fixed salt.
         static readonly byte[] salt = System.Text.Encoding.ASCII.GetBytes("DATA LOCKER v2");
 
+        // The key and IV of the last password: a file calls once a chunk with the same password.
+        static string lastPassword;
+        static byte[] key, iv;
+
         public static byte[] EncryptBin(byte[] data, string password)
         {
             return Transform(data, password, true);
@@ -25,11 +29,20 @@ namespace Utilities.Encryption
 
             try
             {
-                using (Rfc2898DeriveBytes key = new Rfc2898DeriveBytes(password, salt))
+                if (password != lastPassword)
+                {
+                    using (Rfc2898DeriveBytes derive = new Rfc2898DeriveBytes(password, salt))
+                    {
+                        key = derive.GetBytes(32);
+                        iv = derive.GetBytes(16);
+                    }
+                    lastPassword = password;
+                }
+
                 using (Aes aes = Aes.Create())
                 {
-                    aes.Key = key.GetBytes(32);
-                    aes.IV = key.GetBytes(16);
+                    aes.Key = key;
+                    aes.IV = iv;
                     ICryptoTransform transform = encrypt ? aes.CreateEncryptor() : aes.CreateDecryptor();
                     return transform.TransformFinalBlock(data, 0, data.Length);
                 }

@@ -104,8 +104,8 @@ namespace DATA_LOCKER
                 System.Security.Cryptography.RNGCryptoServiceProvider rnd = new System.Security.Cryptography.RNGCryptoServiceProvider();
                 
                 FileStream file = new FileStream(fileName, FileMode.Open, FileAccess.Write);
-                int fileLen = (int)(file.Length);
-                int offset = 0;
+                long fileLen = file.Length;
+                long offset = 0;
 
                 string fn = fileName;
 
@@ -116,7 +116,7 @@ namespace DATA_LOCKER
 
                 progressBar1.Value = 0;
                 progressBar1.Minimum = 0;
-                progressBar1.Maximum = fileLen;
+                progressBar1.Maximum = (int)(fileLen / 1024);
                 
 
                 byte[][] buf = new byte[8][];
@@ -152,7 +152,7 @@ namespace DATA_LOCKER
                         file.Flush();
                     }
 
-                    progressBar1.Value = offset;
+                    progressBar1.Value = (int)(offset / 1024);
                     offset += bufferLen;
                     
                 }
@@ -160,12 +160,12 @@ namespace DATA_LOCKER
                 for (int k = 0; k < buf.Length; k++)
                 {
                     file.Seek(offset, SeekOrigin.Begin);
-                    file.Write(buf[k], 0, fileLen - offset);
+                    file.Write(buf[k], 0, (int)(fileLen - offset));
                     file.Flush();
                 }
                 
                 file.Close();
-                progressBar1.Value = fileLen;
+                progressBar1.Value = (int)(fileLen / 1024);
             }
         }
 
@@ -309,12 +309,12 @@ namespace DATA_LOCKER
                 }
                 catch (Exception ex)
                 {
-                    if (ex.Message == "Encrypt wrong")
+                    if (ex.Message != "Zero-byte file")
                     {
                         failList.Add(fileList[i]);
                         failFile++;
                     }
-                    else if ( ex.Message == "Zero-byte file" )
+                    else
                     {
                         procFile++;
                     }
@@ -386,12 +386,12 @@ namespace DATA_LOCKER
                 }
                 catch ( Exception ex )
                 {
-                    if (ex.Message == "Password wrong")
+                    if (ex.Message != "Zero-byte file")
                     {
                         failList.Add(fileList[i]);                        
                         failFile++;                        
                     }
-                    else if (ex.Message == "Zero-byte file")
+                    else
                     {
                         procFile++;                        
                     }
@@ -533,9 +533,9 @@ namespace DATA_LOCKER
                 }
 
                 
-                FileStream iFile = new FileStream(path, FileMode.Open, FileAccess.Read);
-                int fsize = (int)iFile.Length;
-                int offset = 0;
+                using FileStream iFile = new FileStream(path, FileMode.Open, FileAccess.Read);
+                long fsize = iFile.Length;
+                long offset = 0;
                 int bufferlen = 262144;
 
                 string path2 = path;
@@ -548,7 +548,7 @@ namespace DATA_LOCKER
 
                 progressBar1.Value = 0;
                 progressBar1.Minimum = 0;
-                progressBar1.Maximum = fsize;
+                progressBar1.Maximum = (int)(fsize / 1024);
 
                 byte[] inbuf = new byte[bufferlen];
                 byte[] outbuf;
@@ -592,7 +592,7 @@ namespace DATA_LOCKER
                         throw new System.Exception("Encrypt wrong");
                     }                    
 
-                    progressBar1.Value = offset;    // Update progress bar
+                    progressBar1.Value = (int)(offset / 1024);    // Update progress bar
 
                     oFile.Write(outbuf, 0, outbuf.Length);
                     oFile.Flush();                    
@@ -600,7 +600,7 @@ namespace DATA_LOCKER
 
                 inbuf = new byte[fsize - offset];
                 iFile.Seek(offset, SeekOrigin.Begin);
-                iFile.Read(inbuf, 0, fsize - offset);
+                iFile.Read(inbuf, 0, (int)(fsize - offset));
 
                 outbuf = Utilities.Encryption.AESEncryption.EncryptBin(inbuf, password);
                 if (outbuf.Length == 0)
@@ -614,7 +614,7 @@ namespace DATA_LOCKER
                     throw new System.Exception("Zero-byte file");
                 }
 
-                progressBar1.Value = fsize;    // Update progress bar
+                progressBar1.Value = (int)(fsize / 1024);    // Update progress bar
 
                 oFile.Write(outbuf, 0, outbuf.Length);
                 oFile.Flush();
@@ -628,9 +628,9 @@ namespace DATA_LOCKER
         {
             if (File.Exists(path))
             {
-                FileStream iFile = new FileStream(path, FileMode.Open, FileAccess.Read);
-                int fsize = (int)iFile.Length;
-                int offset = 0;
+                using FileStream iFile = new FileStream(path, FileMode.Open, FileAccess.Read);
+                long fsize = iFile.Length;
+                long offset = 0;
 
 
 
@@ -722,7 +722,7 @@ namespace DATA_LOCKER
                     newname = Path.Combine(Path.GetDirectoryName(path), Path.GetFileNameWithoutExtension(filename2) + "(" + (seq++) + ")" + Path.GetExtension(filename2));
                 }
 
-                FileStream oFile = new FileStream(newname, FileMode.Append, FileAccess.Write);
+                using FileStream oFile = new FileStream(newname, FileMode.Append, FileAccess.Write);
 
 
 
@@ -736,7 +736,7 @@ namespace DATA_LOCKER
 
                 progressBar1.Value = 0;
                 progressBar1.Minimum = 0;
-                progressBar1.Maximum = fsize;
+                progressBar1.Maximum = (int)(fsize / 1024);
 
                 inbuf = new byte[262160];
                 for (; offset < (fsize - 262160); offset += 262160)
@@ -753,7 +753,7 @@ namespace DATA_LOCKER
                         throw new System.Exception("Password wrong");
                     }
 
-                    progressBar1.Value = offset;    // Update progress bar
+                    progressBar1.Value = (int)(offset / 1024);    // Update progress bar
 
                     oFile.Write(outbuf, 0, outbuf.Length);
                     oFile.Flush();
@@ -762,7 +762,7 @@ namespace DATA_LOCKER
 
                 inbuf = new byte[fsize - offset];
                 iFile.Seek(offset, SeekOrigin.Begin);
-                iFile.Read(inbuf, 0, fsize - offset);
+                iFile.Read(inbuf, 0, (int)(fsize - offset));
 
                 outbuf = Utilities.Encryption.AESEncryption.DecryptBin(inbuf, password);
 
@@ -781,7 +781,7 @@ namespace DATA_LOCKER
                     throw new System.Exception("Zero-byte file");
                 }
 
-                progressBar1.Value = fsize;    // Update progress bar
+                progressBar1.Value = (int)(fsize / 1024);    // Update progress bar
 
                 oFile.Write(outbuf, 0, outbuf.Length);
                 oFile.Flush();

@@ -66,11 +66,16 @@ public class JobTests
     }
 
     [Fact]
-    public void WrongPasswordSkipsTheFileAndKeepsTheHfe()
+    public void WrongPasswordOrAFailedWriteSkipsTheFileAndKeepsIt()
     {
         string file = Ui.NewFile("note.txt", "hello");
         using (Form1 form = Ui.Open())
         {
+            Directory.CreateDirectory(file + ".hfe");
+            Assert.Equal(new[] { "Encrypt", "Encrypted 0 of 1 files, 1 files skipped." }, Ui.Drop(form, new[] { file }, "right"));
+            Assert.Equal("hello", File.ReadAllText(file));
+            Directory.Delete(file + ".hfe");
+
             Ui.Call(form, "EncryptFile", file, "right");
             File.Delete(file);
             byte[] locked = File.ReadAllBytes(file + ".hfe");
@@ -78,6 +83,13 @@ public class JobTests
             Assert.Equal(new[] { "Decrypt", "Decrypted 0 of 1 files, 1 files skipped." }, Ui.Drop(form, new[] { file + ".hfe" }, "wrong"));
             Assert.Equal(locked, File.ReadAllBytes(file + ".hfe"));
             Assert.False(File.Exists(file));
+
+            Directory.CreateDirectory(file);
+            Assert.Equal(new[] { "Decrypt", "Decrypted 0 of 1 files, 1 files skipped." }, Ui.Drop(form, new[] { file + ".hfe" }, "right"));
+            Assert.Equal(locked, File.ReadAllBytes(file + ".hfe"));
+            Directory.Delete(file);
+            Assert.Equal(new[] { "Decrypt", "Decrypted 1 of 1 files, 0 files skipped." }, Ui.Drop(form, new[] { file + ".hfe" }, "right"));
+            Assert.Equal("hello", File.ReadAllText(file));
         }
     }
 

@@ -169,7 +169,7 @@ namespace DATA_LOCKER
             }
         }
 
-        public void Wipe_2(string fileName)
+        public void DeleteFile(string fileName)
         {
             FileStream file = File.Open(fileName, FileMode.Truncate, FileAccess.Write);
             file.Flush();
@@ -354,7 +354,7 @@ namespace DATA_LOCKER
                     fn = ".." + fn.Substring(fn.Length - 24);
                 }
                 labelMsg.Text = "Deleting: " + fn;
-                Wipe_2(fileList[i]);
+                DeleteFile(fileList[i]);
                 progressBar2.PerformStep();
             }
 
@@ -417,7 +417,7 @@ namespace DATA_LOCKER
                 }
 
                 labelMsg.Text = "Delete: " + fn;
-                Wipe_2(fileList[i]);
+                DeleteFile(fileList[i]);
                 progressBar2.PerformStep();                                
             }
 
@@ -453,7 +453,7 @@ namespace DATA_LOCKER
 
             System.DateTime FileCreateTime = System.IO.File.GetCreationTime(path);
             System.DateTime FileLastWriteTime = System.IO.File.GetLastWriteTime(path);
-            System.DateTime FileLastTouchTime = System.IO.File.GetLastAccessTime(path);
+            System.DateTime FileLastAccessTime = System.IO.File.GetLastAccessTime(path);
             System.IO.FileAttributes attr = System.IO.File.GetAttributes(path);
             uint attr_i = (uint)attr;
 
@@ -483,17 +483,17 @@ namespace DATA_LOCKER
             temp = BitConverter.GetBytes((UInt16)(FileLastWriteTime.Second));
             Buffer.BlockCopy(temp, 0, b, 22, temp.Length);
 
-            temp = BitConverter.GetBytes((UInt16)(FileLastTouchTime.Year));
+            temp = BitConverter.GetBytes((UInt16)(FileLastAccessTime.Year));
             Buffer.BlockCopy(temp, 0, b, 24, temp.Length);
-            temp = BitConverter.GetBytes((UInt16)(FileLastTouchTime.Month));
+            temp = BitConverter.GetBytes((UInt16)(FileLastAccessTime.Month));
             Buffer.BlockCopy(temp, 0, b, 26, temp.Length);
-            temp = BitConverter.GetBytes((UInt16)(FileLastTouchTime.Day));
+            temp = BitConverter.GetBytes((UInt16)(FileLastAccessTime.Day));
             Buffer.BlockCopy(temp, 0, b, 28, temp.Length);
-            temp = BitConverter.GetBytes((UInt16)(FileLastTouchTime.Hour));
+            temp = BitConverter.GetBytes((UInt16)(FileLastAccessTime.Hour));
             Buffer.BlockCopy(temp, 0, b, 30, temp.Length);
-            temp = BitConverter.GetBytes((UInt16)(FileLastTouchTime.Minute));
+            temp = BitConverter.GetBytes((UInt16)(FileLastAccessTime.Minute));
             Buffer.BlockCopy(temp, 0, b, 32, temp.Length);
-            temp = BitConverter.GetBytes((UInt16)(FileLastTouchTime.Second));
+            temp = BitConverter.GetBytes((UInt16)(FileLastAccessTime.Second));
             Buffer.BlockCopy(temp, 0, b, 34, temp.Length);
             
             temp = BitConverter.GetBytes((UInt32)(attr_i));
@@ -538,13 +538,13 @@ namespace DATA_LOCKER
                 long offset = 0;
                 int bufferlen = 262144;
 
-                string path2 = path;
-                if ( path2.Length > 25 )
+                string shortPath = path;
+                if ( shortPath.Length > 25 )
                 {
-                    path2 = ".." + path2.Substring(path2.Length - 25);
+                    shortPath = ".." + shortPath.Substring(shortPath.Length - 25);
                 }
 
-                labelMsg.Text = "Encrypt: " + path2;
+                labelMsg.Text = "Encrypt: " + shortPath;
 
                 progressBar1.Value = 0;
                 progressBar1.Minimum = 0;
@@ -726,13 +726,13 @@ namespace DATA_LOCKER
 
 
 
-                string path2 = path;
-                if (path2.Length > 25)
+                string shortPath = path;
+                if (shortPath.Length > 25)
                 {
-                    path2 = ".." + path2.Substring(path2.Length - 25);
+                    shortPath = ".." + shortPath.Substring(shortPath.Length - 25);
                 }
 
-                labelMsg.Text = "Decrypt: " + path2;
+                labelMsg.Text = "Decrypt: " + shortPath;
 
                 progressBar1.Value = 0;
                 progressBar1.Minimum = 0;

@@ -4,7 +4,6 @@ using System.Drawing;
 using System.Text;
 using System.Windows.Forms;
 using System.IO;
-using System.Threading;
 
 namespace DATA_LOCKER
 {
@@ -455,7 +454,6 @@ namespace DATA_LOCKER
             System.DateTime FileLastWriteTime = System.IO.File.GetLastWriteTime(path);
             System.DateTime FileLastAccessTime = System.IO.File.GetLastAccessTime(path);
             System.IO.FileAttributes attr = System.IO.File.GetAttributes(path);
-            uint attr_i = (uint)attr;
 
             temp = BitConverter.GetBytes((UInt16)(FileCreateTime.Year));
             Buffer.BlockCopy(temp, 0, b, 0, temp.Length);
@@ -496,7 +494,7 @@ namespace DATA_LOCKER
             temp = BitConverter.GetBytes((UInt16)(FileLastAccessTime.Second));
             Buffer.BlockCopy(temp, 0, b, 34, temp.Length);
             
-            temp = BitConverter.GetBytes((UInt32)(attr_i));
+            temp = BitConverter.GetBytes((UInt32)attr);
             Buffer.BlockCopy(temp, 0, b, 36, temp.Length);
             
 
@@ -660,66 +658,64 @@ namespace DATA_LOCKER
                 // Parse Header2
                 byte[] w2 = new byte[2];
                 Buffer.BlockCopy(header2, 0, w2, 0, 2); // create
-                int C_year = (int)BitConverter.ToInt16(w2, 0);
+                int C_year = BitConverter.ToInt16(w2, 0);
                 Buffer.BlockCopy(header2, 2, w2, 0, 2);
-                int C_month = (int)BitConverter.ToInt16(w2, 0);
+                int C_month = BitConverter.ToInt16(w2, 0);
                 Buffer.BlockCopy(header2, 4, w2, 0, 2);
-                int C_day = (int)BitConverter.ToInt16(w2, 0);
+                int C_day = BitConverter.ToInt16(w2, 0);
                 Buffer.BlockCopy(header2, 6, w2, 0, 2);
-                int C_hour = (int)BitConverter.ToInt16(w2, 0);
+                int C_hour = BitConverter.ToInt16(w2, 0);
                 Buffer.BlockCopy(header2, 8, w2, 0, 2);
-                int C_minute = (int)BitConverter.ToInt16(w2, 0);
+                int C_minute = BitConverter.ToInt16(w2, 0);
                 Buffer.BlockCopy(header2, 10, w2, 0, 2);
-                int C_second = (int)BitConverter.ToInt16(w2, 0);
+                int C_second = BitConverter.ToInt16(w2, 0);
                 DateTime creation = new DateTime(C_year, C_month, C_day, C_hour, C_minute, C_second, 0);
                 Buffer.BlockCopy(header2, 12, w2, 0, 2);   // write
-                int W_year = (int)BitConverter.ToInt16(w2, 0);
+                int W_year = BitConverter.ToInt16(w2, 0);
                 Buffer.BlockCopy(header2, 14, w2, 0, 2);
-                int W_month = (int)BitConverter.ToInt16(w2, 0);
+                int W_month = BitConverter.ToInt16(w2, 0);
                 Buffer.BlockCopy(header2, 16, w2, 0, 2);
-                int W_day = (int)BitConverter.ToInt16(w2, 0);
+                int W_day = BitConverter.ToInt16(w2, 0);
                 Buffer.BlockCopy(header2, 18, w2, 0, 2);
-                int W_hour = (int)BitConverter.ToInt16(w2, 0);
+                int W_hour = BitConverter.ToInt16(w2, 0);
                 Buffer.BlockCopy(header2, 20, w2, 0, 2);
-                int W_minute = (int)BitConverter.ToInt16(w2, 0);
+                int W_minute = BitConverter.ToInt16(w2, 0);
                 Buffer.BlockCopy(header2, 22, w2, 0, 2);
-                int W_second = (int)BitConverter.ToInt16(w2, 0);
+                int W_second = BitConverter.ToInt16(w2, 0);
                 DateTime modified = new DateTime(W_year, W_month, W_day, W_hour, W_minute, W_second, 0);
                 Buffer.BlockCopy(header2, 24, w2, 0, 2);   // access
-                int A_year = (int)BitConverter.ToInt16(w2, 0);
+                int A_year = BitConverter.ToInt16(w2, 0);
                 Buffer.BlockCopy(header2, 26, w2, 0, 2);
-                int A_month = (int)BitConverter.ToInt16(w2, 0);
+                int A_month = BitConverter.ToInt16(w2, 0);
                 Buffer.BlockCopy(header2, 28, w2, 0, 2);
-                int A_day = (int)BitConverter.ToInt16(w2, 0);
+                int A_day = BitConverter.ToInt16(w2, 0);
                 Buffer.BlockCopy(header2, 30, w2, 0, 2);
-                int A_hour = (int)BitConverter.ToInt16(w2, 0);
+                int A_hour = BitConverter.ToInt16(w2, 0);
                 Buffer.BlockCopy(header2, 32, w2, 0, 2);
-                int A_minute = (int)BitConverter.ToInt16(w2, 0);
+                int A_minute = BitConverter.ToInt16(w2, 0);
                 Buffer.BlockCopy(header2, 34, w2, 0, 2);
-                int A_second = (int)BitConverter.ToInt16(w2, 0);
+                int A_second = BitConverter.ToInt16(w2, 0);
                 DateTime access = new DateTime(A_year, A_month, A_day, A_hour, A_minute, A_second, 0);
                 byte[] attr_b = new byte[4];    // attr
                 Buffer.BlockCopy(header2, 36, attr_b, 0, 4);
-                uint attr_ui = BitConverter.ToUInt32(attr_b, 0);
-                System.IO.FileAttributes attr = (System.IO.FileAttributes)attr_ui;
+                System.IO.FileAttributes attr = (System.IO.FileAttributes)BitConverter.ToUInt32(attr_b, 0);
 
                 // Parse Header1
-                string filename = System.Text.Encoding.Unicode.GetString(header1);
-                string filename2 = filename.TrimEnd('\0');
+                string filename = System.Text.Encoding.Unicode.GetString(header1).TrimEnd('\0');
 
-                if (filename2.Length == 0 || filename2 == "." || filename2 == ".." ||
-                    filename2.IndexOfAny(Path.GetInvalidFileNameChars()) >= 0)
+                if (filename.Length == 0 || filename == "." || filename == ".." ||
+                    filename.IndexOfAny(Path.GetInvalidFileNameChars()) >= 0)
                 {
                     iFile.Close();
                     throw new System.Exception("Password wrong");
                 }
 
-                string newname = Path.Combine(Path.GetDirectoryName(path), filename2);
+                string newname = Path.Combine(Path.GetDirectoryName(path), filename);
                 int seq = 1;
 
                 while (File.Exists(newname))
                 {
-                    newname = Path.Combine(Path.GetDirectoryName(path), Path.GetFileNameWithoutExtension(filename2) + "(" + (seq++) + ")" + Path.GetExtension(filename2));
+                    newname = Path.Combine(Path.GetDirectoryName(path), Path.GetFileNameWithoutExtension(filename) + "(" + (seq++) + ")" + Path.GetExtension(filename));
                 }
 
                 using FileStream oFile = new FileStream(newname, FileMode.Append, FileAccess.Write);

@@ -7,7 +7,7 @@ using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-public class JobTests
+public class Form1Tests
 {
     [Fact]
     public void StartOpensTheWindow()
